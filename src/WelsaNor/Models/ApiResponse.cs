@@ -1,0 +1,6 @@
+namespace WelsaNor.Models;
+
+public class ApiResponse
+{
+    public string? message { get; set; }
+}

@@ -1,0 +1,11 @@
+namespace WelsaNor.Models
+{
+    public static class ConstantVars
+    {
+        public const string NoImageUrl = "/lib/Images/JalsaNiaLogo.png"; //path of webapp
+
+        public const string FolderPathPro = "C:\\inetpub\\wwwroot\\seldanixWeb\\wwwroot\\lib"; //Production
+        public const string FolderPathDev = "C:\\Users\\devuser\\Desktop\\ElbeTia\\WelsaNor\\wwwroot\\lib"; //Development local
+        public const string FolderPathActive = "C:\\Users\\devuser\\Desktop\\ElbeTia\\WelsaNor\\wwwroot\\lib"; //Will be set to Dev Or Pro
+    }
+}
