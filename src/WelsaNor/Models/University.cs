@@ -45,4 +45,10 @@ namespace WelsaNor.Models
 			new University { Value = 35, Label = "Τ.Ε.Ι. Κεντρικής Μακεδονίας" }
 		};
 	}
+
+	public class University
+	{
+		public object Value { get; set; }
+		public string Label { get; set; }
+	}
 }

@@ -1,0 +1,4 @@
+namespace WelsaNor.Models
+{
+    public record CountryOption(string Code, string Name);
+}

@@ -1,0 +1,59 @@
+using Bunit;
+using Dapper;
+using Microsoft.AspNetCore.Hosting;
+using Microsoft.AspNetCore.Mvc.Testing;
+using Microsoft.Extensions.DependencyInjection;
+using Npgsql;
+
+namespace WelsaNor.Tests;
+
+// The app as Program.cs joins it, on the test database (scripts/setup-db.sh welsanor_test) and a fresh images folder.
+public class AppFixture : WebApplicationFactory<Program>
+{
+    public const string ConnectionString = "Host=127.0.0.1;Port=5432;Database=welsanor_test;Username=welsanor;Password=welsanor";
+
+    public string ImagesFolder { get; } = Directory.CreateTempSubdirectory("welsanor-images").FullName;
+
+    protected override void ConfigureWebHost(IWebHostBuilder builder)
+    {
+        builder.UseSetting("ConnectionStrings:WelsaNor", ConnectionString);
+        builder.UseSetting("ImagesFolder", ImagesFolder);
+    }
+
+    protected override void Dispose(bool disposing)
+    {
+        base.Dispose(disposing);
+        if (Directory.Exists(ImagesFolder))
+            Directory.Delete(ImagesFolder, true);
+    }
+}
+
+[CollectionDefinition("app")]
+public class AppCollection : ICollectionFixture<AppFixture> { }
+
+// Renders the app's pages with bUnit; their HttpClient calls the app's own API. Every test starts on empty tables.
+[Collection("app")]
+public abstract class PageTest : BunitContext
+{
+    protected AppFixture App { get; }
+
+    protected PageTest(AppFixture app)
+    {
+        App = app;
+        JSInterop.Mode = JSRuntimeMode.Loose;
+        Services.AddSingleton(app.CreateClient());
+        Sql("TRUNCATE persons, companies, rooms, properties, carpooling, contactmessages RESTART IDENTITY CASCADE");
+    }
+
+    protected static int Sql(string sql, object? param = null)
+    {
+        using var conn = new NpgsqlConnection(AppFixture.ConnectionString);
+        return conn.ExecuteScalar<int>(sql, param);
+    }
+
+    protected void AddImage(string advType, int id, string file)
+    {
+        var dir = Directory.CreateDirectory(Path.Combine(App.ImagesFolder, advType, id.ToString()));
+        File.WriteAllBytes(Path.Combine(dir.FullName, file), new byte[] { 1 });
+    }
+}
