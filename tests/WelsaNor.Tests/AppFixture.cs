@@ -1,5 +1,6 @@
 using Bunit;
 using Dapper;
+using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Mvc.Testing;
 using Microsoft.Extensions.DependencyInjection;
@@ -41,8 +42,20 @@ public abstract class PageTest : BunitContext
     {
         App = app;
         JSInterop.Mode = JSRuntimeMode.Loose;
+        DefaultWaitTimeout = TimeSpan.FromSeconds(10);
         Services.AddSingleton(app.CreateClient());
         Sql("TRUNCATE persons, companies, rooms, properties, carpooling, contactmessages RESTART IDENTITY CASCADE");
+    }
+
+    // Finds the element and fires its event on the renderer's thread, where no render can land in between.
+    protected static void Fire<T>(IRenderedComponent<T> page, string selector, Action<AngleSharp.Dom.IElement> fire, int index = 0) where T : IComponent
+        => page.InvokeAsync(() => fire(page.FindAll(selector)[index])).GetAwaiter().GetResult();
+
+    // A list page renders its spinner, then its cards from OnInitializedAsync and once more when that returns.
+    protected static IRenderedComponent<T> Loaded<T>(IRenderedComponent<T> page) where T : IComponent
+    {
+        page.WaitForState(() => page.RenderCount >= 3);
+        return page;
     }
 
     protected static int Sql(string sql, object? param = null)

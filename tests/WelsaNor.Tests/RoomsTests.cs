@@ -14,12 +14,7 @@ public class RoomsTests : PageTest
             (NULL, 'Patras - Center', '2027-03-10', 700, 'Active')");
     }
 
-    private IRenderedComponent<Rooms> RenderRooms()
-    {
-        var rooms = Render<Rooms>();
-        rooms.WaitForElements(".realty-card");
-        return rooms;
-    }
+    private IRenderedComponent<Rooms> RenderRooms() => Loaded(Render<Rooms>());
 
     [Fact]
     public void Rooms_list_each_ad_with_its_first_image_as_poster()
@@ -86,17 +81,34 @@ public class RoomsTests : PageTest
     {
         var rooms = RenderRooms();
 
-        rooms.Find("button[title=Details]").Click();
+        Fire(rooms, "button[title=Details]", b => b.Click());
         rooms.WaitForAssertion(() => Assert.Contains("Maria Georgiou", rooms.Find(".modal").TextContent));
         Assert.Contains("2101234567 / 6971234567", rooms.Find(".modal").TextContent);
         Assert.Contains("€ 300", rooms.Find(".modal").TextContent);
-        rooms.Find(".btn-modal-close").Click();
+        Fire(rooms, ".btn-modal-close", b => b.Click());
         Assert.Empty(rooms.FindAll(".modal"));
 
         Sql("DELETE FROM rooms WHERE roomid = 2");
         var renders = rooms.RenderCount;
-        rooms.FindAll("button[title=Details]")[1].Click();
+        Fire(rooms, "button[title=Details]", b => b.Click(), 1);
         rooms.WaitForState(() => rooms.RenderCount >= renders + 2); // the click, then the answer
         Assert.Empty(rooms.FindAll(".modal"));
+    }
+
+    [Fact]
+    public void Preview_shows_the_ads_images_or_the_placeholder()
+    {
+        AddImage("Rooms", 1, "b.jpg");
+        AddImage("Rooms", 1, "a.jpg");
+        var rooms = RenderRooms();
+
+        Fire(rooms, "button[title=Preview]", b => b.Click());
+        rooms.WaitForAssertion(() => Assert.Equal(new[] { "/lib/Rooms/1/a.jpg", "/lib/Rooms/1/b.jpg" },
+            rooms.FindAll(".modal img").Select(i => i.GetAttribute("src"))));
+        Fire(rooms, ".modal .btn-modal-close", b => b.Click());
+        Assert.Empty(rooms.FindAll(".modal"));
+
+        Fire(rooms, "button[title=Preview]", b => b.Click(), 1);
+        rooms.WaitForAssertion(() => Assert.Equal("/lib/Images/JalsaNiaLogo.png", rooms.Find(".modal img").GetAttribute("src")));
     }
 }
