@@ -10,4 +10,4 @@ as_postgres -tc "SELECT 1 FROM pg_roles WHERE rolname = 'welsanor'" | grep -q 1 
   || as_postgres -c "CREATE ROLE welsanor LOGIN PASSWORD 'welsanor'"
 as_postgres -tc "SELECT 1 FROM pg_database WHERE datname = '$db'" | grep -q 1 \
   || as_postgres -c "CREATE DATABASE $db OWNER welsanor"
-PGPASSWORD=welsanor psql -h 127.0.0.1 -U welsanor -d "$db" -v ON_ERROR_STOP=1 -q -f "$schema"
+PGPASSWORD=welsanor PGOPTIONS="-c client_min_messages=warning" psql -h 127.0.0.1 -U welsanor -d "$db" -v ON_ERROR_STOP=1 -q -f "$schema"

@@ -44,7 +44,7 @@ public abstract class PageTest : BunitContext
         JSInterop.Mode = JSRuntimeMode.Loose;
         DefaultWaitTimeout = TimeSpan.FromSeconds(10);
         Services.AddSingleton(app.CreateClient());
-        Sql("TRUNCATE persons, companies, rooms, properties, carpooling, contactmessages RESTART IDENTITY CASCADE");
+        Sql("TRUNCATE persons, companies, rooms, properties, carpooling, contactmessages, roommatesques RESTART IDENTITY CASCADE");
     }
 
     // Finds the element and fires its event on the renderer's thread, where no render can land in between.

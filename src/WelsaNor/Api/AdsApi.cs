@@ -25,24 +25,17 @@ public static class AdsApi
         });
 
         app.MapGet("/api/RoomDetailsDto/{id:int}", async (int id, NpgsqlDataSource db) =>
-        {
-            using var conn = db.CreateConnection();
-            var rooms = await conn.QueryAsync<RoomDetailsDto, Person, RoomDetailsDto>(
-                $"SELECT r.*, {PersonColumns} FROM rooms r LEFT JOIN persons pe ON pe.personid = r.personid WHERE r.roomid = @id",
-                (room, person) => { room.Person = person; return room; }, new { id }, splitOn: "person");
-            return rooms.FirstOrDefault() is { } room ? Results.Ok(room) : Results.NotFound();
-        });
+            (await WithPerson<RoomDetailsDto>(db, "rooms r", "WHERE r.roomid = @id", (room, person) => room.Person = person, new { id }))
+                .FirstOrDefault() is { } room ? Results.Ok(room) : Results.NotFound());
 
         MapProperties<FlatAdv, FlatDetailsDto>(app, "flats", "Flats", "FlatDetailsDto");
         MapProperties<HousesAdv, HouseDetailsDto>(app, "houses", "Houses", "HouseDetailsDto");
 
-        app.MapGet("/api/CarpoolingDto", async (NpgsqlDataSource db) =>
-        {
-            using var conn = db.CreateConnection();
-            return await conn.QueryAsync<CarpoolingDto, Person, CarpoolingDto>(
-                $"SELECT c.*, {PersonColumns} FROM carpooling c LEFT JOIN persons pe ON pe.personid = c.personid ORDER BY c.carpoolingid",
-                (ad, person) => { ad.Person = person; return ad; }, splitOn: "person");
-        });
+        app.MapGet("/api/CarpoolingDto", (NpgsqlDataSource db) =>
+            WithPerson<CarpoolingDto>(db, "carpooling c", "ORDER BY c.carpoolingid", (ad, person) => ad.Person = person));
+
+        app.MapGet("/api/RoommatesQues", (NpgsqlDataSource db) =>
+            WithPerson<RoommatesQuesDto>(db, "roommatesques q", "ORDER BY q.roommatesquesid", (ques, person) => ques.Person = person));
 
         app.MapPost("/api/SaveContactMessage", async (ContactMessage message, NpgsqlDataSource db) =>
         {
@@ -51,6 +44,16 @@ public static class AdsApi
                 "INSERT INTO contactmessages (title, contactdetails, messagebody) VALUES (@Title, @Contactdetails, @Messagebody)", message);
             return Results.Text("Thank you, your message has been sent.");
         });
+    }
+
+    // The rows of a table (aliased by one letter) with the person whose personid they hold.
+    private static async Task<IEnumerable<T>> WithPerson<T>(NpgsqlDataSource db, string table, string rest, Action<T, Person?> setPerson, object? param = null)
+    {
+        using var conn = db.CreateConnection();
+        var alias = table[^1];
+        return await conn.QueryAsync<T, Person, T>(
+            $"SELECT {alias}.*, {PersonColumns} FROM {table} LEFT JOIN persons pe ON pe.personid = {alias}.personid {rest}",
+            (row, person) => { setPerson(row, person); return row; }, param, splitOn: "person");
     }
 
     // Flats and houses share the properties table, told apart by advtype.

@@ -126,3 +126,29 @@ CREATE TABLE IF NOT EXISTS contactmessages (
     messagebody text,
     createdat timestamp DEFAULT now()
 );
+
+-- Roommate questionnaires: a code and an "other" text per answer (labels in Models/RoommateLabelMaps.cs).
+CREATE TABLE IF NOT EXISTS roommatesques (
+    roommatesquesid serial PRIMARY KEY,
+    personid int REFERENCES persons,
+    country text,
+    university text,
+    languages text,
+    languages_other text,
+    smoking text,
+    smoking_other text,
+    pets text,
+    pets_other text,
+    diet text,
+    diet_other text,
+    music text,
+    music_other text,
+    visitors text,
+    visitors_other text,
+    cleanliness text,
+    cleanliness_other text,
+    cooking text,
+    cooking_other text,
+    place_found text,
+    place_found_other text
+);
