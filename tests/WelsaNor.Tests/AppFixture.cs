@@ -21,6 +21,10 @@ public class AppFixture : WebApplicationFactory<Program>
         builder.UseSetting("ImagesFolder", ImagesFolder);
     }
 
+    // The same app on a database that does not exist: its API answers with server errors.
+    public HttpClient CreateFailingClient() => WithWebHostBuilder(builder =>
+        builder.UseSetting("ConnectionStrings:WelsaNor", ConnectionString.Replace("welsanor_test", "welsanor_missing"))).CreateClient();
+
     protected override void Dispose(bool disposing)
     {
         base.Dispose(disposing);

@@ -1,4 +1,5 @@
 using Bunit;
+using Microsoft.Extensions.DependencyInjection;
 using WelsaNor.Components.Pages;
 
 namespace WelsaNor.Tests;
@@ -51,6 +52,19 @@ public class SitePagesTests(AppFixture app) : PageTest(app)
     }
 
     [Fact]
+    public void Contact_keeps_the_message_and_says_the_send_failed_when_the_server_answers_an_error()
+    {
+        Services.AddSingleton(App.CreateFailingClient());
+        var contact = Render<Contact>();
+        contact.Find("textarea").Change("Is the room still free?");
+
+        contact.Find("form").Submit();
+
+        contact.WaitForAssertion(() => Assert.StartsWith("Request failed", (string)JSInterop.VerifyInvoke("alert").Arguments[0]!));
+        Assert.Equal("Is the room still free?", contact.Find("textarea").GetAttribute("value"));
+    }
+
+    [Fact]
     public void Carpooling_cards_expand_and_collapse_their_details()
     {
         Sql("INSERT INTO persons (name, phone) VALUES ('Kostas Ioannou', '2107654321')");
@@ -66,5 +80,15 @@ public class SitePagesTests(AppFixture app) : PageTest(app)
 
         carpooling.Find(".cp-toggle").Click();
         Assert.Empty(carpooling.FindAll(".cp-footer"));
+    }
+
+    [Fact]
+    public void Carpooling_shows_an_error_instead_of_the_spinner_when_its_list_cannot_be_loaded()
+    {
+        Services.AddSingleton(App.CreateFailingClient());
+
+        var carpooling = Render<Carpooling>();
+
+        carpooling.WaitForAssertion(() => Assert.Contains("could not be loaded", carpooling.Find(".alert-danger").TextContent));
     }
 }

@@ -18,6 +18,7 @@ public class Rooms : ComponentBase
     private string advType = "Rooms";
 
     private bool _isCssLoaded = false;
+    private bool _loadFailed;
 
 
     private List<RoomAdv> ?RoomAdv;
@@ -230,7 +231,7 @@ public class Rooms : ComponentBase
         }
 
         // Search term filter
-        if (!string.IsNullOrWhiteSpace(citySearch))
+        if (!(selectedAreas?.Count > 0) && citySearch.Trim().Length >= 3)
         {
             var term = citySearch.Trim();
             query = query.Where(h => h.Cityarea?.Contains(term, StringComparison.OrdinalIgnoreCase) ?? false);
@@ -268,6 +269,7 @@ public class Rooms : ComponentBase
         {
             Console.WriteLine("Error fetching images: " + ex.Message);
             RoomAdv = new List<RoomAdv>();
+            _loadFailed = true;
         }
 
        
@@ -288,7 +290,7 @@ public class Rooms : ComponentBase
 
         if (!_isCssLoaded)
         {
-            builder.AddMarkupContent(2, "<div class=\"text-center\" style=\"margin-top: 30%; color: orange; font-size: large;\"><i class=\"fas fa-spinner fa-spin fa-2x\"></i>\r\n        <p class=\"mt-4\" style=\"color:black\"><strong>Please wait ...</strong></p></div>");
+            builder.AddMarkupContent(2, _loadFailed ? WelsaNor.Models.ConstantVars.LoadFailedMarkup : "<div class=\"text-center\" style=\"margin-top: 30%; color: orange; font-size: large;\"><i class=\"fas fa-spinner fa-spin fa-2x\"></i>\r\n        <p class=\"mt-4\" style=\"color:black\"><strong>Please wait ...</strong></p></div>");
             return;
         }
 

@@ -15,12 +15,12 @@ public static class AdsApi
     {
         app.MapGet("/api/images/{advType}/{id:int}", (string advType, int id, ImageStore images) => images.Urls(advType, id));
 
-        app.MapGet("/api/rooms-with-posters/{advType}", async (string advType, NpgsqlDataSource db, ImageStore images) =>
+        app.MapGet("/api/rooms-with-posters/{advType}", async (NpgsqlDataSource db, ImageStore images) =>
         {
             using var conn = db.CreateConnection();
             var rooms = (await conn.QueryAsync<RoomAdv>(
                 "SELECT roomid, propertyaddress AS cityarea, availablefrom AS availabilitydate, suggestedrent AS rentprice FROM rooms ORDER BY roomid")).ToList();
-            rooms.ForEach(r => r.ImageUrl = images.Poster(advType, r.Roomid));
+            rooms.ForEach(r => r.ImageUrl = images.Poster("Rooms", r.Roomid));
             return rooms;
         });
 
@@ -61,7 +61,7 @@ public static class AdsApi
         where TAdv : PropertyAdv
         where TDetails : PropertyDetailsDto
     {
-        app.MapGet($"/api/{listName}-with-posters/{{advType}}", async (string advType, NpgsqlDataSource db, ImageStore images) =>
+        app.MapGet($"/api/{listName}-with-posters/{{advType}}", async (NpgsqlDataSource db, ImageStore images) =>
         {
             using var conn = db.CreateConnection();
             var ads = (await conn.QueryAsync<TAdv>(

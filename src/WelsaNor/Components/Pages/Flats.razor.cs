@@ -12,6 +12,7 @@ namespace WelsaNor.Components.Pages
         [Inject] private IJSRuntime JS { get; set; }
         [Inject] private HttpClient Http { get; set; }
         bool _isCssLoaded = false;
+        bool _loadFailed;
         string advType = "Flats";
         List<FlatAdv> FlatAdv;
         MainLayout _sharedGallery;
@@ -283,7 +284,7 @@ namespace WelsaNor.Components.Pages
 
             // --- City/Area search text ---
 
-            if (!string.IsNullOrWhiteSpace(citySearch))
+            if ((sel == null || !sel.Any()) && citySearch.Trim().Length >= 3)
             {
                 var term = citySearch.Trim();
                 q = q.Where(h => h.Cityarea?.Contains(term, StringComparison.OrdinalIgnoreCase) ?? false);
@@ -332,6 +333,7 @@ namespace WelsaNor.Components.Pages
             {
                 Console.WriteLine("Error fetching images: " + ex.Message);
                 FlatAdv = new List<FlatAdv>();
+                _loadFailed = true;
             }
         }
 

@@ -20,6 +20,7 @@ namespace WelsaNor.Components.Pages
         private HttpClient Http { get; set; }
 
         private bool _isCssLoaded = false;
+        private bool _loadFailed;
 
         private List<HousesAdv>? HousesAdv;        
         private MainLayout _sharedGallery;
@@ -126,7 +127,7 @@ namespace WelsaNor.Components.Pages
 
             if (!_isCssLoaded)
             {
-                builder.AddMarkupContent(2,
+                builder.AddMarkupContent(2, _loadFailed ? WelsaNor.Models.ConstantVars.LoadFailedMarkup :
                     "<div class=\"text-center\" style=\"margin-top: 30%; color: orange; font-size: large;\">" +
                     "<i class=\"fas fa-spinner fa-spin fa-2x\"></i>" +
                     "<p class=\"mt-4\" style=\"color:black\"><strong>Please wait ...</strong></p></div>");
@@ -951,7 +952,7 @@ namespace WelsaNor.Components.Pages
             }
 
             // 3) Search by city (same filter as checkboxes search, but applied to list)
-            if (!string.IsNullOrWhiteSpace(citySearch))
+            if (selectedAreas is not { Count: > 0 } && citySearch.Trim().Length >= 3)
             {
                 var term = citySearch.Trim();
                 query = query.Where(h =>
@@ -1005,6 +1006,7 @@ namespace WelsaNor.Components.Pages
             {
                 Console.WriteLine($"Error fetching images: {ex.Message}");
                 this.HousesAdv = new List<HousesAdv>();
+                _loadFailed = true;
             }
         }
 

@@ -12,6 +12,7 @@ namespace WelsaNor.Components.Pages
         [Inject] private IJSRuntime JS { get; set; } = null!;
         [Inject] private HttpClient Http { get; set; } = null!;
         bool _isCssLoaded = false;
+        bool _loadFailed;
         List<RoommatesQuesDto> Questionnaires = new();
 
         private static string OrDash(string? value) => string.IsNullOrWhiteSpace(value) ? "-" : value;
@@ -45,6 +46,7 @@ namespace WelsaNor.Components.Pages
             catch (Exception ex)
             {
                 Console.WriteLine("Error fetching questionnaires: " + ex.Message);
+                _loadFailed = true;
             }
         }
 

@@ -22,7 +22,7 @@ namespace WelsaNor.Components.Pages
             {
 #nullable restore
 #line 6 "Carpooling.razor"
-            __builder.AddMarkupContent(0, "<div class=\"text-center\" style=\"margin-top: 30%; color: orange; font-size: large;\"><i class=\"fas fa-spinner fa-spin fa-2x\"></i>\r\n        <p class=\"mt-4\" style=\"color:black\"><strong>Please wait ...</strong></p></div>");
+            __builder.AddMarkupContent(0, _loadFailed ? global::WelsaNor.Models.ConstantVars.LoadFailedMarkup : "<div class=\"text-center\" style=\"margin-top: 30%; color: orange; font-size: large;\"><i class=\"fas fa-spinner fa-spin fa-2x\"></i>\r\n        <p class=\"mt-4\" style=\"color:black\"><strong>Please wait ...</strong></p></div>");
 
 #line default
 #line hidden
@@ -816,6 +816,7 @@ __builder2.AddContent(169, adv.AdminNotes);
 #line 239 "Carpooling.razor"
  
     private bool _isCssLoaded;
+    private bool _loadFailed;
     private List<ModelsShare.CarpoolingDto> CarpoolingLst = new List<ModelsShare.CarpoolingDto>();
     private HashSet<int> expanded = new HashSet<int>();
 
@@ -844,6 +845,7 @@ __builder2.AddContent(169, adv.AdminNotes);
         catch (Exception ex)
         {
             Console.WriteLine($"Error fetching images: {ex.Message}");
+            _loadFailed = true;
         }
     }
 

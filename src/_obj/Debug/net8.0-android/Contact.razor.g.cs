@@ -175,6 +175,7 @@ namespace WelsaNor.Components.Pages
         try
         {
             var response = await Http.PostAsJsonAsync("/api/SaveContactMessage", new { Title = Title, Contactdetails = Contactdetails, Messagebody = Messagebody });
+            response.EnsureSuccessStatusCode();
             result = await response.Content.ReadAsStringAsync();
 
             await JS.InvokeVoidAsync("alert", result);
