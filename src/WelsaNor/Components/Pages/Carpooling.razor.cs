@@ -83,7 +83,7 @@ __builder2.AddContent(16, adv.Carpoolingid);
                 __builder2.AddAttribute(19, "class", "cp-status");
 #nullable restore
 #line 115 "Carpooling.razor"
-__builder2.AddContent(20, S(adv.Status));
+__builder2.AddContent(20, OrDash(adv.Status));
 
 #line default
 #line hidden
@@ -134,7 +134,7 @@ __builder2.AddContent(20, S(adv.Status));
                 __builder2.AddAttribute(36, "class", "fw-semibold text-truncate");
 #nullable restore
 #line 130 "Carpooling.razor"
-__builder2.AddContent(37, S(adv.Residenceregion));
+__builder2.AddContent(37, OrDash(adv.Residenceregion));
 
 #line default
 #line hidden
@@ -142,7 +142,7 @@ __builder2.AddContent(37, S(adv.Residenceregion));
                 __builder2.AddContent(38, " - ");
 #nullable restore
 #line 130 "Carpooling.razor"
-                                 __builder2.AddContent(39, S(adv.Residencearea));
+                                 __builder2.AddContent(39, OrDash(adv.Residencearea));
 
 #line default
 #line hidden
@@ -151,7 +151,7 @@ __builder2.AddContent(37, S(adv.Residenceregion));
                 __builder2.AddMarkupContent(41, "<span class=\"mx-1\">→</span>\r\n                            ");
 #nullable restore
 #line 132 "Carpooling.razor"
-__builder2.AddContent(42, S(adv.Destinationregion));
+__builder2.AddContent(42, OrDash(adv.Destinationregion));
 
 #line default
 #line hidden
@@ -159,7 +159,7 @@ __builder2.AddContent(42, S(adv.Destinationregion));
                 __builder2.AddContent(43, " - ");
 #nullable restore
 #line 132 "Carpooling.razor"
-                                       __builder2.AddContent(44, S(adv.Destinationarea));
+                                       __builder2.AddContent(44, OrDash(adv.Destinationarea));
 
 #line default
 #line hidden
@@ -176,7 +176,7 @@ __builder2.AddContent(42, S(adv.Destinationregion));
                 __builder2.AddAttribute(52, "class", "fw-semibold");
 #nullable restore
 #line 137 "Carpooling.razor"
-__builder2.AddContent(53, S(adv.Hascar));
+__builder2.AddContent(53, OrDash(adv.Hascar));
 
 #line default
 #line hidden
@@ -184,7 +184,7 @@ __builder2.AddContent(53, S(adv.Hascar));
                 __builder2.AddContent(54, " / ");
 #nullable restore
 #line 137 "Carpooling.razor"
-                                    __builder2.AddContent(55, N(adv.Carcapacity));
+                                    __builder2.AddContent(55, NumberOrDash(adv.Carcapacity));
 
 #line default
 #line hidden
@@ -199,7 +199,7 @@ __builder2.AddContent(53, S(adv.Hascar));
                 __builder2.AddAttribute(61, "class", "fw-semibold");
 #nullable restore
 #line 140 "Carpooling.razor"
-__builder2.AddContent(62, T(adv.Arrivaltime));
+__builder2.AddContent(62, TimeOrDash(adv.Arrivaltime));
 
 #line default
 #line hidden
@@ -214,7 +214,7 @@ __builder2.AddContent(62, T(adv.Arrivaltime));
                 __builder2.AddAttribute(68, "class", "fw-semibold");
 #nullable restore
 #line 143 "Carpooling.razor"
-__builder2.AddContent(69, T(adv.Returntime));
+__builder2.AddContent(69, TimeOrDash(adv.Returntime));
 
 #line default
 #line hidden
@@ -453,7 +453,7 @@ __builder2.AddContent(115, adv.DeclarationAgreement);
                         __builder2.AddAttribute(120, "class", "mb-value");
 #nullable restore
 #line 179 "Carpooling.razor"
-__builder2.AddContent(121, D(adv.Availablefromdate));
+__builder2.AddContent(121, DateOrDash(adv.Availablefromdate));
 
 #line default
 #line hidden
@@ -598,7 +598,7 @@ __builder2.AddContent(145, adv.Smokingpreference);
                         __builder2.AddAttribute(150, "class", "mb-value");
 #nullable restore
 #line 199 "Carpooling.razor"
-__builder2.AddContent(151, D(adv.CreatedAt));
+__builder2.AddContent(151, DateOrDash(adv.CreatedAt));
 
 #line default
 #line hidden
@@ -828,10 +828,10 @@ __builder2.AddContent(169, adv.AdminNotes);
         }
     }
 
-    private static string S(string? v) => string.IsNullOrWhiteSpace(v) ? "-" : v!;
-    private static string N(int? v) => v.HasValue ? v.Value.ToString() : "-";
-    private static string T(TimeOnly? t) => t.HasValue ? t.Value.ToString(@"HH\:mm") : "-";
-    private static string D(DateTime? d) => d.HasValue ? d.Value.ToString("dd MMM yyyy") : "-";
+    private static string OrDash(string? v) => string.IsNullOrWhiteSpace(v) ? "-" : v!;
+    private static string NumberOrDash(int? v) => v.HasValue ? v.Value.ToString() : "-";
+    private static string TimeOrDash(TimeOnly? t) => t.HasValue ? t.Value.ToString(@"HH\:mm") : "-";
+    private static string DateOrDash(DateTime? d) => d.HasValue ? d.Value.ToString("dd MMM yyyy") : "-";
 
     protected override async Task OnInitializedAsync()
     {
