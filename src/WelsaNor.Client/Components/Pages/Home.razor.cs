@@ -48,11 +48,11 @@ namespace WelsaNor.Components.Pages
         [Inject]
         private IJSRuntime JS { get; set; } = null!;
         private string GreetingMessage { get; set; } = string.Empty;
-        private bool _isCssLoaded = false;
+        private bool _isLoaded = false;
 
         protected override void BuildRenderTree(RenderTreeBuilder builder)
         {
-            if (!_isCssLoaded)
+            if (!_isLoaded)
             {
                 builder.AddMarkupContent(0, LoadingMarkup);
                 return;
@@ -80,7 +80,7 @@ namespace WelsaNor.Components.Pages
         {
             try
             {
-                _isCssLoaded = true;
+                _isLoaded = true;
                 StateHasChanged();
             }
             catch (Exception ex)

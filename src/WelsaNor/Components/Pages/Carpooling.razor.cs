@@ -18,7 +18,7 @@ namespace WelsaNor.Components.Pages
         #pragma warning disable 1998
         protected override void BuildRenderTree(global::Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder)
         {
-            if (!_isCssLoaded)
+            if (!_isLoaded)
             {
 #nullable restore
 #line 6 "Carpooling.razor"
@@ -815,7 +815,7 @@ __builder2.AddContent(169, adv.AdminNotes);
 #nullable restore
 #line 239 "Carpooling.razor"
  
-    private bool _isCssLoaded;
+    private bool _isLoaded;
     private bool _loadFailed;
     private List<ModelsShare.CarpoolingDto> CarpoolingLst = new List<ModelsShare.CarpoolingDto>();
     private HashSet<int> expanded = new HashSet<int>();
@@ -839,7 +839,7 @@ __builder2.AddContent(169, adv.AdminNotes);
         {
             var list = await Http.GetFromJsonAsync<List<ModelsShare.CarpoolingDto>>("/api/CarpoolingDto");
             CarpoolingLst = list;
-            _isCssLoaded = true;
+            _isLoaded = true;
             StateHasChanged();
         }
         catch (Exception ex)

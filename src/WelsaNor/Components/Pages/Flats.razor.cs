@@ -11,7 +11,7 @@ namespace WelsaNor.Components.Pages
     {
         [Inject] private IJSRuntime JS { get; set; }
         [Inject] private HttpClient Http { get; set; }
-        bool _isCssLoaded = false;
+        bool _isLoaded = false;
         bool _loadFailed;
         string advType = "Flats";
         List<FlatAdv> FlatAdv;
@@ -325,7 +325,7 @@ namespace WelsaNor.Components.Pages
                 filterFlatAdv = FlatAdv;
                 setFiltering();
 
-                _isCssLoaded = true;
+                _isLoaded = true;
                 StateHasChanged();
 
             }

@@ -19,7 +19,7 @@ namespace WelsaNor.Components.Pages
         [Inject]
         private HttpClient Http { get; set; }
 
-        private bool _isCssLoaded = false;
+        private bool _isLoaded = false;
         private bool _loadFailed;
 
         private List<HousesAdv>? HousesAdv;        
@@ -125,7 +125,7 @@ namespace WelsaNor.Components.Pages
             builder.AddComponentReferenceCapture(1, value => _sharedGallery = (MainLayout)value);
             builder.CloseComponent();
 
-            if (!_isCssLoaded)
+            if (!_isLoaded)
             {
                 builder.AddMarkupContent(2, _loadFailed ? WelsaNor.Models.ConstantVars.LoadFailedMarkup :
                     "<div class=\"text-center\" style=\"margin-top: 30%; color: orange; font-size: large;\">" +
@@ -998,7 +998,7 @@ namespace WelsaNor.Components.Pages
                 // .d. Date filtering ( From min availability date of all ads to max availability date of all ads )
 
                 setFiltering();               
-                _isCssLoaded = true;
+                _isLoaded = true;
                 StateHasChanged();
 
             }

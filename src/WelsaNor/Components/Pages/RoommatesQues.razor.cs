@@ -11,7 +11,7 @@ namespace WelsaNor.Components.Pages
     {
         [Inject] private IJSRuntime JS { get; set; } = null!;
         [Inject] private HttpClient Http { get; set; } = null!;
-        bool _isCssLoaded = false;
+        bool _isLoaded = false;
         bool _loadFailed;
         List<RoommatesQuesDto> Questionnaires = new();
 
@@ -41,7 +41,7 @@ namespace WelsaNor.Components.Pages
             try
             {
                 Questionnaires = await Http.GetFromJsonAsync<List<RoommatesQuesDto>>("/api/RoommatesQues") ?? new();
-                _isCssLoaded = true;
+                _isLoaded = true;
             }
             catch (Exception ex)
             {

@@ -17,7 +17,7 @@ public class Rooms : ComponentBase
     [Inject] private HttpClient Http { get; set; } = null!;
     private string advType = "Rooms";
 
-    private bool _isCssLoaded = false;
+    private bool _isLoaded = false;
     private bool _loadFailed;
 
 
@@ -261,7 +261,7 @@ public class Rooms : ComponentBase
             filterRoomsAdv = RoomAdv;
             setFiltering();
 
-            _isCssLoaded = true;
+            _isLoaded = true;
             StateHasChanged();
 
         }
@@ -288,7 +288,7 @@ public class Rooms : ComponentBase
         builder.AddComponentReferenceCapture(1, value => _sharedGallery = (WelsaNor.Components.Layout.MainLayout)value);
         builder.CloseComponent();
 
-        if (!_isCssLoaded)
+        if (!_isLoaded)
         {
             builder.AddMarkupContent(2, _loadFailed ? WelsaNor.Models.ConstantVars.LoadFailedMarkup : "<div class=\"text-center\" style=\"margin-top: 30%; color: orange; font-size: large;\"><i class=\"fas fa-spinner fa-spin fa-2x\"></i>\r\n        <p class=\"mt-4\" style=\"color:black\"><strong>Please wait ...</strong></p></div>");
             return;
