@@ -87,11 +87,11 @@ namespace WelsaNor.Components.Pages
 
         private void setFiltering()
         {
-            var data = FlatAdv as IEnumerable<dynamic> ?? Enumerable.Empty<dynamic>();
+            IEnumerable<FlatAdv> data = FlatAdv ?? Enumerable.Empty<FlatAdv>();
 
             // Rent bounds
             var rents = data
-                .Select(x => (decimal?)x?.Rentprice)
+                .Select(x => x?.Rentprice)
                 .Where(v => v.HasValue && v.Value > 0)
                 .Select(v => v.Value)
                 .ToList();
@@ -105,7 +105,7 @@ namespace WelsaNor.Components.Pages
 
             // City + Area suggestions
             lstCityArea = data
-                .Select(x => (string)x?.Cityarea?.ToString())
+                .Select(x => x?.Cityarea?.ToString())
                 .Where(s => !string.IsNullOrWhiteSpace(s))
                 .Select(s => s.Trim())
                 .Distinct(StringComparer.OrdinalIgnoreCase)
@@ -115,7 +115,7 @@ namespace WelsaNor.Components.Pages
 
             // Available date limits (DateOnly?)
             var dates = data
-                .Select(x => (DateOnly?)x?.Availabilitydate)
+                .Select(x => x?.Availabilitydate)
                 .Where(d => d.HasValue)
                 .Select(d => d.Value)
                 .ToList();

@@ -79,24 +79,24 @@ public class Rooms : ComponentBase
 
     private void setFiltering()
     {
-        IEnumerable<dynamic> vallst = RoomAdv ?? Enumerable.Empty<dynamic>();
+        IEnumerable<RoomAdv> ads = RoomAdv ?? Enumerable.Empty<RoomAdv>();
 
-        var members = vallst.Select(x => (decimal?)x?.Rentprice).Where(v => v.HasValue && v.Value > 0).Select(v => v!.Value).ToList();
+        var rents = ads.Select(x => x?.Rentprice).Where(v => v.HasValue && v.Value > 0).Select(v => v!.Value).ToList();
 
-        RentMin = members.Any() ? Math.Floor(members.Min()) : 0;
-        RentMax = members.Any() ? Math.Ceiling(members.Max()) : 0;
+        RentMin = rents.Any() ? Math.Floor(rents.Min()) : 0;
+        RentMax = rents.Any() ? Math.Ceiling(rents.Max()) : 0;
         MinRent = RentMin;
         MaxRent = RentMax;
 
         // City/Area
-        lstCityArea = vallst.Select(x => (string?)x?.Cityarea?.ToString()).Where(s => !string.IsNullOrWhiteSpace(s)).Select(s => s!.Trim()).Distinct(StringComparer.OrdinalIgnoreCase).OrderBy(s => s, StringComparer.OrdinalIgnoreCase).ToList();
+        lstCityArea = ads.Select(x => x?.Cityarea?.ToString()).Where(s => !string.IsNullOrWhiteSpace(s)).Select(s => s!.Trim()).Distinct(StringComparer.OrdinalIgnoreCase).OrderBy(s => s, StringComparer.OrdinalIgnoreCase).ToList();
 
 
 
         filteredCityAreas = lstCityArea ?? new List<string>();
 
         // Date
-        var availableDates = vallst.Select(x => (DateOnly?)x?.Availabilitydate).Where(d => d.HasValue).Select(d => d!.Value).ToList();
+        var availableDates = ads.Select(x => x?.Availabilitydate).Where(d => d.HasValue).Select(d => d!.Value).ToList();
 
         MinDate = availableDates.Any() ? availableDates.Min() : DateOnly.FromDateTime(DateTime.Today);
         MaxDate = availableDates.Any() ? availableDates.Max() : DateOnly.FromDateTime(DateTime.Today);
