@@ -837,8 +837,7 @@ __builder2.AddContent(169, adv.AdminNotes);
     {
         try
         {
-            var list = await Http.GetFromJsonAsync<List<ModelsShare.CarpoolingDto>>("/api/CarpoolingDto");
-            CarpoolingLst = list;
+            CarpoolingLst = await Http.GetFromJsonAsync<List<ModelsShare.CarpoolingDto>>("/api/CarpoolingDto");
             _isLoaded = true;
             StateHasChanged();
         }

@@ -132,8 +132,7 @@ namespace WelsaNor.Components.Pages
         {
             try
             {
-                var data = await Http.GetFromJsonAsync<FlatDetailsDto>($"/api/FlatDetailsDto/{propertyId}");
-                FlatDetailsDto = data;
+                FlatDetailsDto = await Http.GetFromJsonAsync<FlatDetailsDto>($"/api/FlatDetailsDto/{propertyId}");
                 IsDetailsModalOpen = true;
                 StateHasChanged();
             }
@@ -272,9 +271,7 @@ namespace WelsaNor.Components.Pages
                 h.Rentprice.Value <= MaxRent);
 
             // --- City/Area filter (multi-select) ---
-            var sel = selectedAreas;
-
-            if (sel != null && sel.Any())
+            if (selectedAreas != null && selectedAreas.Any())
             {
                 var areaSet = new HashSet<string>(selectedAreas, StringComparer.OrdinalIgnoreCase);
                 q = q.Where(h =>
@@ -284,16 +281,14 @@ namespace WelsaNor.Components.Pages
 
             // --- City/Area search text ---
 
-            if ((sel == null || !sel.Any()) && citySearch.Trim().Length >= 3)
+            if ((selectedAreas == null || !selectedAreas.Any()) && citySearch.Trim().Length >= 3)
             {
                 var term = citySearch.Trim();
                 q = q.Where(h => h.Cityarea?.Contains(term, StringComparison.OrdinalIgnoreCase) ?? false);
             }
 
             // --- Furnishing filter ---
-            var furn = selectedFurnishings;
-
-            if (furn != null && furn.Any())
+            if (selectedFurnishings != null && selectedFurnishings.Any())
             {
                 var furnSet = new HashSet<string>(selectedFurnishings, StringComparer.OrdinalIgnoreCase);
                 q = q.Where(h =>
@@ -320,8 +315,7 @@ namespace WelsaNor.Components.Pages
         {
             try
             {
-                var data = await Http.GetFromJsonAsync<List<FlatAdv>>("/api/flats-with-posters/" + advType);
-                FlatAdv = data;
+                FlatAdv = await Http.GetFromJsonAsync<List<FlatAdv>>("/api/flats-with-posters/" + advType);
                 filterFlatAdv = FlatAdv;
                 setFiltering();
 

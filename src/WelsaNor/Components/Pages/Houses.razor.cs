@@ -787,8 +787,7 @@ namespace WelsaNor.Components.Pages
         {
             try
             {
-                var response = await Http.GetFromJsonAsync<HouseDetailsDto>($"/api/HouseDetailsDto/{propertyId}");
-                HouseDetailsDto = response;
+                HouseDetailsDto = await Http.GetFromJsonAsync<HouseDetailsDto>($"/api/HouseDetailsDto/{propertyId}");
                 IsDetailsModalOpen = true;
                 StateHasChanged(); // force UI update
             }

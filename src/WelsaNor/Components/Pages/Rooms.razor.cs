@@ -112,8 +112,7 @@ public class Rooms : ComponentBase
     {
         try
         {
-            var result = await Http.GetFromJsonAsync<RoomDetailsDto>($"/api/RoomDetailsDto/{propertyId}");
-            RoomDetailsDto = result;
+            RoomDetailsDto = await Http.GetFromJsonAsync<RoomDetailsDto>($"/api/RoomDetailsDto/{propertyId}");
             IsDetailsModalOpen = true;
             StateHasChanged();
         }
